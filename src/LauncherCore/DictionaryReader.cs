@@ -14,7 +14,8 @@ namespace LauncherCore
 		
 		static public string GetString(Dictionary<string, object> dict, string key)
 		{
-			return Convert.ToString(Get(dict, key), CultureInfo.InvariantCulture);
+			object value = Get(dict, key);
+			return value != null ? Convert.ToString(value, CultureInfo.InvariantCulture) : null;
 		}
 		
 		static public Dictionary<string, object> GetDict(Dictionary<string, object> dict, string key)
