@@ -6,13 +6,18 @@ namespace LauncherCore
 {
 	internal static class BrowserRenderer
 	{
+		static private Bitmap _bitmap;
+		
 		static public void WriteColorWebBrowserToImage(WebBrowser web, Graphics graphics)
 		{
-			using (Bitmap bitmap = new Bitmap(web.Width, web.Height, PixelFormat.Format24bppRgb))
+			if (_bitmap == null || _bitmap.Size != web.Size)
 			{
-				web.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bitmap.Size));
-				graphics.DrawImageUnscaled(bitmap, 0, 0);
+				if (_bitmap != null) _bitmap.Dispose();
+				_bitmap = new Bitmap(web.Width, web.Height, PixelFormat.Format24bppRgb);
 			}
+			
+			web.DrawToBitmap(_bitmap, new Rectangle(Point.Empty, _bitmap.Size));
+			graphics.DrawImageUnscaled(_bitmap, 0, 0);
 		}
 	}
 }

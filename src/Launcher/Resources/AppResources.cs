@@ -10,33 +10,24 @@ namespace App.Resources
 		
 		//----------------------------------------------------------------------
 		
-		private static System.IO.Stream Open(string name)
+		private static T Load<T>(string file, System.Func<System.IO.Stream, T> create)
 		{
-			return typeof(AppResources).Assembly.GetManifestResourceStream("App.Resources." + name);
+			object loaded;
+			
+			if (!_loaded.TryGetValue(file, out loaded))
+				_loaded[file] = loaded = create(typeof(AppResources).Assembly.GetManifestResourceStream("App.Resources." + file));
+			
+			return (T)loaded;
 		}
 		
 		private static Bitmap Load(string name)
 		{
-			object image;
-			
-			if (!_loaded.TryGetValue(name, out image))
-				_loaded[name] = image = new Bitmap(Open(name + ".png"));
-			
-			return (Bitmap)image;
+			return Load(name + ".png", stream => new Bitmap(stream));
 		}
 		
 		//----------------------------------------------------------------------
 		
-		public static Icon Icon()
-		{
-			object icon;
-			
-			if (!_loaded.TryGetValue("Icon", out icon))
-				_loaded["Icon"] = icon = new Icon(Open("Icon.ico"));
-			
-			return (Icon)icon;
-		}
-		
+		public static Icon Icon() { return Load("Icon.ico", stream => new Icon(stream)); }
 		public static Bitmap Background() { return Load("Background"); }
 		public static Bitmap Close() { return Load("Close"); }
 		public static Bitmap Close_entered() { return Load("Close_entered"); }
