@@ -282,7 +282,10 @@ namespace LauncherCore
 				info.Arguments += ResourceStrings.GetString42() + Application.ExecutablePath + ResourceStrings.GetString38();
 			
 			if (Defines.runas)
+			{
+				info.UseShellExecute = true;
 				info.Verb = ResourceStrings.GetString43();
+			}
 			
 			return info;
 		}
