@@ -237,28 +237,28 @@ namespace Launcher
 		
 		//----------------------------------------------------------------------
 		
-		private void editbutton_flush_MouseEnter(object sender, EventArgs e)
+		private void button_close_MouseEnter(object sender, EventArgs e)
 		{
 			_bi_close = AppResources.Close_entered();
 			
 			RenderLayeredImmediate();
 		}
 
-		private void editbutton_flush_MouseLeave(object sender, EventArgs e)
+		private void button_close_MouseLeave(object sender, EventArgs e)
 		{
 			_bi_close = AppResources.Close();
 			
 			RenderLayeredImmediate();
 		}
 
-		private void editbutton_diagram_MouseEnter(object sender, EventArgs e)
+		private void button_minimize_MouseEnter(object sender, EventArgs e)
 		{
 			_bi_minimize = AppResources.Minimize_entered();
 			
 			RenderLayeredImmediate();
 		}
 
-		private void editbutton_diagram_MouseLeave(object sender, EventArgs e)
+		private void button_minimize_MouseLeave(object sender, EventArgs e)
 		{
 			_bi_minimize = AppResources.Minimize();
 			
@@ -267,12 +267,12 @@ namespace Launcher
 
 		//----------------------------------------------------------------------
 
-		private void editbutton_minimize_Click(object sender, EventArgs e)
+		private void button_minimize_Click(object sender, EventArgs e)
 		{
 			WindowState = FormWindowState.Minimized;
 		}
 
-		private void editbutton_close_Click(object sender, EventArgs e)
+		private void button_close_Click(object sender, EventArgs e)
 		{
 			Close();
 		}
@@ -553,9 +553,9 @@ namespace Launcher
 			this.button_minimize.Size = new System.Drawing.Size(40, 40);
 			this.button_minimize.TabIndex = 2;
 			this.button_minimize.UseVisualStyleBackColor = true;
-			this.button_minimize.Click += new System.EventHandler(this.editbutton_minimize_Click);
-			this.button_minimize.MouseEnter += new System.EventHandler(this.editbutton_diagram_MouseEnter);
-			this.button_minimize.MouseLeave += new System.EventHandler(this.editbutton_diagram_MouseLeave);
+			this.button_minimize.Click += new System.EventHandler(this.button_minimize_Click);
+			this.button_minimize.MouseEnter += new System.EventHandler(this.button_minimize_MouseEnter);
+			this.button_minimize.MouseLeave += new System.EventHandler(this.button_minimize_MouseLeave);
 			// 
 			// button_close
 			// 
@@ -565,9 +565,9 @@ namespace Launcher
 			this.button_close.Size = new System.Drawing.Size(44, 44);
 			this.button_close.TabIndex = 3;
 			this.button_close.UseVisualStyleBackColor = true;
-			this.button_close.Click += new System.EventHandler(this.editbutton_close_Click);
-			this.button_close.MouseEnter += new System.EventHandler(this.editbutton_flush_MouseEnter);
-			this.button_close.MouseLeave += new System.EventHandler(this.editbutton_flush_MouseLeave);
+			this.button_close.Click += new System.EventHandler(this.button_close_Click);
+			this.button_close.MouseEnter += new System.EventHandler(this.button_close_MouseEnter);
+			this.button_close.MouseLeave += new System.EventHandler(this.button_close_MouseLeave);
 			// 
 			// web
 			// 
