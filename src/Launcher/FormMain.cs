@@ -42,8 +42,8 @@ namespace Launcher
 		
 		//----------------------------------------------------------------------
 		
-		private Bitmap _editor_render_color;
-		private Graphics _editor_render_graphics;
+		private Bitmap _browser_render_color;
+		private Graphics _browser_render_graphics;
 		
 		private Bitmap _bi_close;
 		private Bitmap _bi_minimize;
@@ -55,7 +55,7 @@ namespace Launcher
 		private string _local_file;
 		private bool _is_download_complete;
 		private float _edit_cursor_time;
-		private float _edit_cursor_alpha;
+		private float _edit_cursor_blinks;
 		
 		//----------------------------------------------------------------------
 		
@@ -79,8 +79,8 @@ namespace Launcher
 			
 			Icon = AppResources.Icon();
 			
-			_editor_render_color = new Bitmap(web.Width, web.Height);
-			_editor_render_graphics = Graphics.FromImage(_editor_render_color);
+			_browser_render_color = new Bitmap(web.Width, web.Height);
+			_browser_render_graphics = Graphics.FromImage(_browser_render_color);
 			
 			web.ObjectForScripting = this;
 			
@@ -153,18 +153,18 @@ namespace Launcher
 			
 			if (_state == PageState.Browser)
 			{
-				BrowserRenderer.WriteColorWebBrowserToImage(web, _editor_render_graphics);
-				graphics.DrawImage(_editor_render_color, web.Location);
+				BrowserRenderer.WriteColorWebBrowserToImage(web, _browser_render_graphics);
+				graphics.DrawImage(_browser_render_color, web.Location);
 				
 				_edit_cursor_time += deltaTime;
 				
 				if (_edit_cursor_time >= 0.4f)
 				{
 					_edit_cursor_time = 0;
-					_edit_cursor_alpha ++;
+					_edit_cursor_blinks ++;
 				}
 				
-				if (_edit_cursor_alpha % 2 == 0)
+				if (_edit_cursor_blinks % 2 == 0)
 				{
 					try
 					{
@@ -213,7 +213,7 @@ namespace Launcher
 				float progress = _http_download != null ? _http_download.progress : 1;
 				float launch_progress = Updater.GetProgress();
 				
-				float draw_hope =
+				float draw_target =
 					progress * 0.7f +
 					launch_progress * 0.3f;
 				
@@ -222,7 +222,7 @@ namespace Launcher
 				_draw_progress =
 					Mathf.LerpMin(
 						_draw_progress,
-						draw_hope,
+						draw_target,
 						deltaTime * 10,
 						0.05f);
 				
