@@ -8,7 +8,7 @@ namespace LauncherCore
 {
 	internal static class ShellHelper
 	{
-		private static EventWaitHandle Mutex;
+		private static EventWaitHandle _instance_event;
 
 		static public void KillCurrentProcess() { Process.GetCurrentProcess().Kill(); }
 
@@ -29,19 +29,19 @@ namespace LauncherCore
 		{
 			bool result;
 			
-			Mutex = new EventWaitHandle(false, EventResetMode.AutoReset,
+			_instance_event = new EventWaitHandle(false, EventResetMode.AutoReset,
 				ResourceStrings.GetString22() + Defines.CP_DATA() + Defines.CP_SUFFIX() + ResourceStrings.GetString23(), out result);
 			
 			if (result) return false;
 			
-			Mutex.Set();
+			_instance_event.Set();
 			
 			return true;
 		}
 		
 		static public void RegisterExitWait(WaitOrTimerCallback waitOrTimerCallback)
 		{
-			ThreadPool.RegisterWaitForSingleObject(Mutex, waitOrTimerCallback, null, -1, false);
+			ThreadPool.RegisterWaitForSingleObject(_instance_event, waitOrTimerCallback, null, -1, false);
 		}
 		
 		static public void OpenTarget(string url)
