@@ -244,7 +244,7 @@ namespace LauncherCore
 			try
 			{
 				ProcessStartInfo info = GetProcessStartInfo(target_name);
-				Process process = System.Diagnostics.Process.Start(info);
+				System.Diagnostics.Process.Start(info);
 				
 				try
 				{
