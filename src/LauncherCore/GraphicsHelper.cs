@@ -5,14 +5,14 @@ namespace LauncherCore
 	internal static class GraphicsHelper
 	{
 		static SolidBrush _brush_string;
-		static Pen _pen_editbar;
+		static Pen _pen_edit_cursor;
 		
 		//----------------------------------------------------------------------
 		
 		static GraphicsHelper()
 		{
 			_brush_string = new SolidBrush(Color.White);
-			_pen_editbar = new Pen(Color.Black, 1.0f);
+			_pen_edit_cursor = new Pen(Color.Black, 1.0f);
 		}
 		
 		//----------------------------------------------------------------------
@@ -34,7 +34,7 @@ namespace LauncherCore
 
 		public static void DrawVerticalLine(Graphics graphics, Point position, int height)
 		{
-			graphics.DrawLine(_pen_editbar, position.X, position.Y, position.X, position.Y + height);
+			graphics.DrawLine(_pen_edit_cursor, position.X, position.Y, position.X, position.Y + height);
 		}
 	}
 }
