@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Launcher.Tests
 {
-	// Jobs 3 to 6: version check, accession, verify and the package download, through FormMain.
+	// The version check, accession, verify and the package download, through FormMain.
 	public class HandshakeTests : LauncherTest
 	{
 		[Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Launcher.Tests
 {
-	// Jobs 6 to 8, 10 and 11: download checks, the page's commands and running the package.
+	// Download checks, the page's commands and running the package.
 	public class PackageTests : LauncherTest
 	{
 		[Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Launcher.Tests
 {
-	// The rules the jobs rest on.
+	// The rules that the launcher rests on.
 	public class RuleTests : LauncherTest
 	{
 		[Fact]

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Launcher.Tests
 {
-	// Jobs 1, 2, 9 and 12 to 14: the start, the window, the loading screen, the browser feature, the log and the single instance.
+	// The start, the window, the loading screen, the browser feature, the log and the single instance.
 	public class WindowTests : LauncherTest
 	{
 		// As a user starts it, against the stand-in server on the port of the shipped App.config, with a token it accepts.
